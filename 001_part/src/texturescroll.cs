@@ -4,6 +4,7 @@ using System;
 [System.Serializable]
 public partial class texturescroll : MonoBehaviour
 {
+    public float scrollSpeed;
     public texturescroll() => scrollSpeed = 0.5f;
     public virtual void Start()
     {
