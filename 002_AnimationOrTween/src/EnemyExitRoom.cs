@@ -31,9 +31,10 @@ public class EnemyExitRoom : MonoBehaviour {
 		{
 			for(int ij = 0; ij<listeEnemy.Length;ij++)
 			{
-				// An enemy within 5 units of areaToGo is deactivated. It stays in the list, so the
-				// loop below still sets its agent's destination every frame.
-				if(Vector3.Distance(listeEnemy[ij].transform.position, areaToGo.position) <5)
+				// An enemy whose first child (the one its agent walks) is within 5 units of areaToGo is
+				// deactivated. It stays in the list, so the loop below still sets its agent's
+				// destination every frame.
+				if(Vector3.Distance(listeEnemy[ij].transform.GetChild(0).position, areaToGo.position) <5)
 				{
 					listeEnemy[ij].SetActive(false);
 				}
