@@ -119,9 +119,11 @@ public class BallScript : MonoBehaviour {
 				break;
 				
 			case EnemyController.TypeEnnemi.Patrouilleur:
+				aRigidBody.GetComponent<EnnemiPatrouilleur>().StartCoroutine("StartEngomme");
 				break;
 				
 			case EnemyController.TypeEnnemi.Tourelle:
+				aRigidBody.GetComponent<EnnemiTireur>().StartCoroutine("StartEngomme");
 				break;				
 			}
 			
