@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Tuning values holder with no behaviour of its own; PlayerController only fetches the component.
+/// Tuning values of the paper plane that PlayerController throws; no behaviour of its own.
 /// </summary>
 public class PlaneProperty : MonoBehaviour {
 

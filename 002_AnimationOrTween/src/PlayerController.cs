@@ -54,6 +54,7 @@ public class PlayerController : MonoBehaviour {
 
 	private bool haveReleaseRessort = true;
 	private bool haveReleaseJump = true;
+	private bool haveReleaseFire = true;
 
 	private bool isForward;
 	private bool canMove = true;
@@ -166,6 +167,28 @@ public class PlayerController : MonoBehaviour {
 		    haveReleaseRessort = false;
 		}else {
 			haveReleaseRessort = true;
+		}
+		//lancer de l'avion en papier, un par pression comme la balle adhesive
+		isThrowing = false;
+		if (Input.GetAxis("Fire") != 0){
+			if (haveReleaseFire && GestionRessources.UtiliserRessource()){
+				isThrowing = true;
+				GameObject avion = (GameObject)Instantiate(planeProperty.plane, planeProperty.LaunchPosition.position, Quaternion.identity);
+				AvionScript avionScript = avion.AddComponent<AvionScript>();
+				avionScript.Direction = transform.forward;
+				avionScript.Speed = planeProperty.speed;
+				avionScript.SpeedRotation = planeProperty.speedRotation;
+				avionScript.Radius = planeProperty.radiusFloat;
+				avionScript.SpeedReduceRadius = planeProperty.speedReduceRadius;
+				avionScript.CollisionForce = planeProperty.collisionForce;
+				avionScript.DistanceFrontCollision = planeProperty.distanceFrontCollision;
+				avionScript.DistanceGroundCollision = planeProperty.distanceGroundCollision;
+				avionScript.TimeBeforeFloat = planeProperty.timeBeforeFloat;
+				avionScript.Gravity = planeProperty.gravity;
+			}
+			haveReleaseFire = false;
+		}else {
+			haveReleaseFire = true;
 		}
 		/****************************************************/
 		//		Code permettant de gerer le deplacement du personnage par rapport a la direction de la cammera
