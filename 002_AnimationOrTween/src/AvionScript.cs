@@ -87,7 +87,7 @@ public class AvionScript : MonoBehaviour {
 		float timer = 0;
 		while(timer<timeBeforeFloat && haveCollided == false)
 		{
-			transform.Translate(direction*speed*Time.deltaTime);
+			transform.Translate(direction*speed*Time.deltaTime, Space.World);
 			timer += Time.deltaTime;
 			yield return null;
 		}
