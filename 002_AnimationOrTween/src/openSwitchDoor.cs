@@ -73,7 +73,7 @@ public class openSwitchDoor : MonoBehaviour
 					}
 					// timeToDoor - timeToDoor/4*3 is a quarter of timeToDoor: with 8 seconds,
 					// almostClose turns on at 2 seconds left.
-					if (timer <= timeToDoor - timeToDoor / 4 * 3)
+					else if (timer <= timeToDoor - timeToDoor / 4 * 3)
 						almostClose = true;
 					else
 						almostClose = false;
