@@ -26,6 +26,7 @@ public class InterfaceController : MonoBehaviour {
 	public void changerBoutons(UIButton[] nouveauxBoutons)
 	{
 		boutons = nouveauxBoutons;
+		indexBouton = 0;
 		boutonActif = boutons[0];
 		activerBouton();
 	}
