@@ -1,17 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class PlayerJobs : Scene {
-	GameObject player;
-	RessourceController resources;
-
-	public PlayerJobs () {
-		player = Level.Build();
-		resources = GameObject.Find("GestionRessources").GetComponent<RessourceController>();
-		Engine.RunSeconds(0.2f);
-	}
-
-	Vector3 At { get { return player.transform.position; } }
+public class PlayerJobs : RigScene {
 
 	void Hold (string button, float seconds) {
 		Input.SetButton(button, true);

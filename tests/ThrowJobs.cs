@@ -1,17 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class ThrowJobs : Scene {
-	GameObject player;
-	RessourceController resources;
-
-	public ThrowJobs () {
-		player = Level.Build();
-		resources = GameObject.Find("GestionRessources").GetComponent<RessourceController>();
-		Engine.RunSeconds(0.2f);
-	}
-
-	Vector3 At { get { return player.transform.position; } }
+public class ThrowJobs : RigScene {
 	Transform Marker { get { return GameObject.Find("Cible(Clone)").transform; } }
 
 	void Fire (float seconds) {
