@@ -105,7 +105,7 @@ namespace UnityEngine {
 	}
 
 	public class Material : Object {
-		public Color color = Color.white;
+		public Color color = new Color(1, 1, 1, 1);
 		public Texture mainTexture;
 		Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public void SetTextureOffset (string propertyName, Vector2 offset) { offsets[propertyName] = offset; }

@@ -216,7 +216,6 @@ namespace UnityEngine {
 		static float scale = 1;
 		public static float time { get { return (float)t; } }
 		public static float deltaTime { get; internal set; }
-		public static float fixedDeltaTime { get { return Engine.step; } }
 		public static float timeScale { get { return scale; } set { scale = value; } }
 	}
 

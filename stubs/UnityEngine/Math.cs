@@ -6,7 +6,6 @@ namespace UnityEngine {
 	public struct Vector2 {
 		public float x, y;
 		public Vector2 (float x, float y) { this.x = x; this.y = y; }
-		public override string ToString () { return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ")"; }
 	}
 
 	public struct Vector3 {
@@ -27,9 +26,9 @@ namespace UnityEngine {
 
 		public static Vector3 Normalize (Vector3 v) { float m = v.magnitude; return m > 1e-5f ? v / m : zero; }
 		public static float Distance (Vector3 a, Vector3 b) { return (a - b).magnitude; }
-		public static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		public static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
-		public static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+		internal static float Dot (Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+		internal static Vector3 Cross (Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+		internal static Vector3 Scale (Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
 		public static Vector3 Lerp (Vector3 a, Vector3 b, float t) { return a + (b - a) * Math.Clamp(t, 0f, 1f); }
 
 		// Turns the direction by at most maxRadiansDelta; the length moves toward the target's by at most maxMagnitudeDelta.
@@ -65,7 +64,7 @@ namespace UnityEngine {
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
-		public static Quaternion AngleAxis (float angle, Vector3 axis) {
+		internal static Quaternion AngleAxis (float angle, Vector3 axis) {
 			axis = axis.normalized;
 			double h = angle * Mathf.Deg2Rad / 2;
 			float s = (float)Math.Sin(h);
@@ -76,7 +75,7 @@ namespace UnityEngine {
 		public static Quaternion Euler (float x, float y, float z) { return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward); }
 		public static Quaternion Euler (Vector3 e) { return Euler(e.x, e.y, e.z); }
 
-		public static Quaternion Inverse (Quaternion q) {
+		internal static Quaternion Inverse (Quaternion q) {
 			float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
 			return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 		}
@@ -139,13 +138,13 @@ namespace UnityEngine {
 	public static class Mathf {
 		public const float PI = (float)Math.PI;
 		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		internal const float Rad2Deg = 180f / PI;
 		public const float Infinity = float.PositiveInfinity;
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
 		public static float Floor (float f) { return (float)Math.Floor(f); }
-		public static float Sqrt (float f) { return (float)Math.Sqrt(f); }
-		public static float Clamp01 (float f) { return Math.Clamp(f, 0f, 1f); }
+		internal static float Sqrt (float f) { return (float)Math.Sqrt(f); }
+		internal static float Clamp01 (float f) { return Math.Clamp(f, 0f, 1f); }
 	}
 
 	public struct Color {
@@ -155,7 +154,6 @@ namespace UnityEngine {
 
 		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
-		public static Color white { get { return new Color(1, 1, 1, 1); } }
 		public static Color red { get { return new Color(1, 0, 0, 1); } }
 		public static Color cyan { get { return new Color(0, 1, 1, 1); } }
 		public static Color yellow { get { return new Color(1, 0.92f, 0.016f, 1); } }
@@ -164,7 +162,6 @@ namespace UnityEngine {
 			t = Math.Clamp(t, 0f, 1f);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
-		public override string ToString () { return "RGBA(" + r.ToString("F3") + ", " + g.ToString("F3") + ", " + b.ToString("F3") + ", " + a.ToString("F3") + ")"; }
 	}
 
 	public struct Rect {

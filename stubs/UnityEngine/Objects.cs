@@ -36,7 +36,6 @@ namespace UnityEngine {
 		public int layer;
 		public Transform transform { get; private set; }
 
-		public GameObject () : this("New Game Object") { }
 		public GameObject (string name) {
 			this.name = name;
 			transform = new Transform();
@@ -114,8 +113,6 @@ namespace UnityEngine {
 		internal virtual Component Clone () { return (Component)MemberwiseClone(); }
 
 		public T GetComponent<T> () { return gameObject.GetComponent<T>(); }
-		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
-		public Component GetComponent (string type) { return gameObject.GetComponent(type); }
 		public T[] GetComponents<T> () { return gameObject.GetComponents<T>(); }
 		public T[] GetComponentsInChildren<T> () { return gameObject.GetComponentsInChildren<T>(); }
 		public void SendMessage (string methodName) { gameObject.SendMessage(methodName, null); }
@@ -172,13 +169,12 @@ namespace UnityEngine {
 		internal double until;
 	}
 
-	public class YieldInstruction { }
-	public sealed class WaitForSeconds : YieldInstruction {
+	public sealed class WaitForSeconds {
 		internal float seconds;
 		public WaitForSeconds (float seconds) { this.seconds = seconds; }
 	}
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
+	public sealed class WaitForFixedUpdate { }
+	public sealed class WaitForEndOfFrame { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public sealed class RequireComponent : Attribute {

@@ -174,13 +174,12 @@ namespace UnityEngine {
 
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1;
-		public bool useGravity = true;
 
-		public void AddForce (Vector3 force) { velocity += force * Engine.step / mass; }
+		// A mass of 1: the force over one fixed step.
+		public void AddForce (Vector3 force) { velocity += force * Engine.step; }
 
 		internal override void FixedTick () {
-			if (useGravity) velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
+			velocity += new Vector3(0, -9.81f, 0) * Time.deltaTime;
 			transform.position += velocity * Time.deltaTime;
 		}
 	}

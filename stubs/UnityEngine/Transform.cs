@@ -73,7 +73,6 @@ namespace UnityEngine {
 			else rotation = Quaternion.Euler(eulers) * rotation;
 		}
 
-		public void LookAt (Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt (Vector3 worldPosition) { LookAt(worldPosition, Vector3.up); }
 		public void LookAt (Vector3 worldPosition, Vector3 worldUp) {
 			Vector3 d = worldPosition - position;
