@@ -279,6 +279,13 @@ public class EnemyJobs : Scene {
 		Assert.Equal(EnnemiPatrouilleur.State.Poursuite, g.currentState);
 		Engine.RunSeconds(0.2f);
 		Assert.Equal(EnnemiPatrouilleur.State.Idle, g.currentState);
+		// After the give-up it still stands tempsArret at its next waypoint.
+		Put(0, -50);
+		g.tempsArret = 1.2f;
+		Vector3 point = g.target[0].position;
+		for (int i = 0; i < 1000 && Vector3.Distance(g.patrouilleur.transform.position, point) >= 0.5f; i++) Engine.Frame();
+		Engine.RunSeconds(1.1f);
+		Assert.True(Vector3.Distance(g.patrouilleur.transform.position, point) < 0.5f);
 	}
 
 	[Fact]

@@ -121,7 +121,8 @@ public class EnnemiPatrouilleur : MonoBehaviour {
 		StopPoursuite();
 		StopDistrait();
 		StopFrapper();
-		// The coroutine is started by name so that StopIdle can stop it by the same string.
+		// Started by name so that StopIdle can stop it; the running loop is stopped first.
+		StopIdle();
 		StartCoroutine("Idle");
 		currentState = State.Idle;
 	}
