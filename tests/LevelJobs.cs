@@ -63,6 +63,14 @@ public class LevelJobs : Scene {
 		return d;
 	}
 
+	static lumierePipes Pipes (openSwitchDoor d) {
+		lumierePipes pipes = d.gameObject.AddComponent<lumierePipes>();
+		pipes.lumieres = new[] { Go("L0"), Go("L1") };
+		foreach (GameObject l in pipes.lumieres)
+			for (int i = 0; i < 2; i++) Level.Child(l, "Halo", Vector3.zero).AddComponent<Halo>();
+		return pipes;
+	}
+
 	static Camera Cinematic () {
 		Camera c = Go("CameraAnim").AddComponent<Camera>();
 		c.enabled = false;
@@ -130,10 +138,7 @@ public class LevelJobs : Scene {
 		panel.readyCloseMat = new[] { new Material(), new Material(), new Material() };
 		TextMesh text = Go("Timer").AddComponent<TextMesh>();
 		text.gameObject.AddComponent<TimerText>().triggerTransition = d.gameObject;
-		lumierePipes pipes = d.gameObject.AddComponent<lumierePipes>();
-		pipes.lumieres = new[] { Go("L0"), Go("L1") };
-		foreach (GameObject l in pipes.lumieres)
-			for (int i = 0; i < 2; i++) Level.Child(l, "Halo", Vector3.zero).AddComponent<Halo>();
+		lumierePipes pipes = Pipes(d);
 		Engine.RunSeconds(0.7f);
 		Assert.True(Lit(pipes.lumieres[0], 0) && !Lit(pipes.lumieres[1], 0) && !Lit(pipes.lumieres[0], 1));
 		Assert.Equal(new Color(1, 0, 0, .5f), sign.renderer.material.color);
@@ -150,6 +155,13 @@ public class LevelJobs : Scene {
 		Engine.RunSeconds(1);
 		Assert.Equal("", text.text);
 		Assert.Same(panel.readyCloseMat[0], panel.renderer.material);
+		// A door opened after the last red lamp, before the blink ends, still shows its open lamps.
+		openSwitchDoor late = Door(10, 4);
+		pipes = Pipes(late);
+		Engine.RunSeconds(1.2f);
+		Press(late.gameObject);
+		Engine.RunSeconds(1.5f);
+		Assert.True(Lit(pipes.lumieres[0], 1) && Lit(pipes.lumieres[1], 1));
 	}
 
 	[Fact]

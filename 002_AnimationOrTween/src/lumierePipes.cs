@@ -39,9 +39,7 @@ public class lumierePipes : MonoBehaviour {
 			}
 		}
 		
-		if(!isOpen){
-			activeLumiere();
-		}
+		activeLumiere();
 	}
 	
 	IEnumerator Wait(float time) {
