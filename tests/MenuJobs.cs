@@ -244,6 +244,13 @@ public class MenuJobs : Scene {
 		InvBaseItem picked = inv.GetItem(Slot.Weapon).baseItem;
 		Assert.Contains(picked, data.items);
 		Assert.Equal(picked.name + "(Clone)", hand.GetChild(0).name);
+		// A helmet clicked onto the weapon slot stays on the cursor.
+		InvGameItem helmet = UIItemSlot.held = new InvGameItem(9, new InvBaseItem { slot = Slot.Head, attachment = Engine.Prefab("Casque") });
+		slot.SendMessage("OnClick");
+		Engine.Frame();
+		Assert.Same(helmet, UIItemSlot.held);
+		Assert.Same(picked, inv.GetItem(Slot.Weapon).baseItem);
+		Assert.True(hand.childCount == 1 && hand.GetChild(0).name == picked.name + "(Clone)");
 	}
 
 	[Fact]

@@ -41,6 +41,8 @@ public class InvEquipment : MonoBehaviour {
 	public InvGameItem Equip (InvGameItem item) { return Replace(item.baseItem.slot, item); }
 
 	public InvGameItem Replace (InvBaseItem.Slot slot, InvGameItem item) {
+		// Each item is worn in its own slot only.
+		if (item != null && item.baseItem.slot != slot) return item;
 		InvGameItem previous = GetItem(slot);
 		items[slot] = item;
 		// InvAttachmentPoint is the game's own class, reached by name.
