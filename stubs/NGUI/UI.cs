@@ -21,7 +21,6 @@ public class UISprite : MonoBehaviour {
 }
 
 public class UILabel : MonoBehaviour {
-	public string text;
 }
 
 // While enabled, moves localPosition from "from" to "to" (or back) over duration, then turns itself off.

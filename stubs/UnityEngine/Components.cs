@@ -121,7 +121,6 @@ namespace UnityEngine {
 		public bool enableEmission = true;
 		public bool isPlaying { get; private set; }
 		public void Play () { isPlaying = true; }
-		public void Stop () { isPlaying = false; }
 	}
 
 	public class ParticleEmitter : Component {
