@@ -251,7 +251,7 @@ public class EnemyJobs : Scene {
 		EnemyExitRoom exit = Level.Make("Sortie", Vector3.zero).AddComponent<EnemyExitRoom>();
 		exit.listeEnemy = new[] { b.transform.parent.gameObject, g.transform.parent.gameObject };
 		exit.areaToGo = Level.Make("Dehors", new Vector3(0, 0, 40)).transform;
-		exit.areaToGo2 = exit.areaToGo;
+		exit.areaToGo2 = Level.Make("Dehors2", new Vector3(8, 0, 40)).transform;
 		exit.gameObject.SetActive(true);
 		Engine.Frame();
 		exit.exitRoom();
@@ -259,6 +259,7 @@ public class EnemyJobs : Scene {
 		Assert.True(b.GetComponent<Animator>().GetBool("Marche") && g.GetComponent<Animator>().GetFloat("speed") == 10);
 		Engine.RunSeconds(1);
 		Assert.True(exit.listeEnemy.All(e => e.activeSelf && e.transform.GetChild(0).GetComponent<NavMeshAgent>().speed == 10));
+		Assert.True(g.transform.position.x > 5);
 		Engine.RunSeconds(1);
 		Assert.True(exit.listeEnemy.All(e => !e.activeSelf));
 	}
@@ -286,6 +287,36 @@ public class EnemyJobs : Scene {
 		for (int i = 0; i < 1000 && Vector3.Distance(g.patrouilleur.transform.position, point) >= 0.5f; i++) Engine.Frame();
 		Engine.RunSeconds(1.1f);
 		Assert.True(Vector3.Distance(g.patrouilleur.transform.position, point) < 0.5f);
+	}
+
+	[Fact]
+	public void Guard1LostAgainAfterASightingWaitsTempsAttenteOnceMore () {
+		player = Level.Build();
+		EnnemiPatrouilleur g = Guard1(new Vector3(0, 0, 20), 40);
+		g.tempsAttente = 1;
+		EnemySight sight = g.patrouilleur.GetComponent<EnemySight>();
+		sight.intervalRayCast = 100;
+		Put(0, 2);
+		Engine.Frame();
+		foreach (float seen in new[] { 0.2f, -0.3f, 0.9f, -0.3f }) {
+			sight.joueurVisible = seen > 0;
+			Engine.RunSeconds(System.Math.Abs(seen));
+		}
+		Assert.Equal(EnnemiPatrouilleur.State.Poursuite, g.currentState);
+	}
+
+	[Fact]
+	public void BouncerStepsOutOfItsStrikeWhenThePlayerMovesAwayUnseen () {
+		player = Level.Build();
+		EnnemiBouncer b = Bouncer(new Vector3(0, 0, 20));
+		Put(0, 12);
+		Engine.RunSeconds(1.6f);
+		Assert.Equal(EnnemiBouncer.State.Frapper, b.currentState);
+		Level.Box(Level.Make("Mur", b.transform.position + new Vector3(0, 1, -1)), new Vector3(12, 4, 0.2f)).gameObject.SetActive(true);
+		Engine.RunSeconds(0.5f);
+		Put(5, 12);
+		Engine.RunSeconds(1);
+		Assert.True(b.transform.position.x > 2);
 	}
 
 	[Fact]

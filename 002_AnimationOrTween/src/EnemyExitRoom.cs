@@ -31,10 +31,11 @@ public class EnemyExitRoom : MonoBehaviour {
 		{
 			for(int ij = 0; ij<listeEnemy.Length;ij++)
 			{
-				// An enemy whose first child (the one its agent walks) is within 5 units of areaToGo is
-				// deactivated. It stays in the list, so the loop below still sets its agent's
-				// destination every frame.
-				if(Vector3.Distance(listeEnemy[ij].transform.GetChild(0).position, areaToGo.position) <5)
+				// An enemy whose first child (the one its agent walks) is within 5 units of its area
+				// (areaToGo2 for patrol enemies) is deactivated. It stays in the list, so the loop
+				// below still sets its agent's destination every frame.
+				Transform area = listeEnemy[ij].transform.GetChild(0).GetComponent<EnnemiPatrouilleur2>() != null ? areaToGo2 : areaToGo;
+				if(Vector3.Distance(listeEnemy[ij].transform.GetChild(0).position, area.position) <5)
 				{
 					listeEnemy[ij].SetActive(false);
 				}
@@ -53,7 +54,7 @@ public class EnemyExitRoom : MonoBehaviour {
 				{
 					listeEnemy[a].transform.GetChild(0).GetComponent<EnnemiPatrouilleur2>().enabled = false;
 					listeEnemy[a].transform.GetChild(0).GetComponent<Animator>().SetFloat("speed", 10f);
-					listeEnemy[a].transform.GetChild(0).GetComponent<NavMeshAgent>().SetDestination(areaToGo.position);
+					listeEnemy[a].transform.GetChild(0).GetComponent<NavMeshAgent>().SetDestination(areaToGo2.position);
 					listeEnemy[a].transform.GetChild(0).GetComponent<NavMeshAgent>().speed = 10;
 				}
 			}

@@ -56,6 +56,11 @@ public class EnnemiBouncer : MonoBehaviour
 				Marche();
 				
 			}
+			// A strike is checked again each frame, also while the player is out of sight.
+			else if(currentState == State.Frapper)
+			{
+				Frapper();
+			}
 		}
 		else
 		{

@@ -33,6 +33,7 @@ public class EnnemiPatrouilleur : MonoBehaviour {
 	public float secondesEngomme = 3f;	
 	public float idleSpeed = 2.5f;
 	public float distanceBeforeSwitchingPatrol = 0.5f;
+	bool joueurPerdu;
 	
 	
 	void Start ()
@@ -209,8 +210,9 @@ public class EnnemiPatrouilleur : MonoBehaviour {
 			{
 				agent.SetDestination(player.transform.position);
 			}
-			else
+			else if(!joueurPerdu)
 			{
+				// One wait at a time, not one a frame.
 				StartCoroutine("PerduJoueur");
 			}
 			
@@ -223,10 +225,12 @@ public class EnnemiPatrouilleur : MonoBehaviour {
 	/// </summary>
 	IEnumerator PerduJoueur()
 	{
+		joueurPerdu = true;
 		StopPoursuite();
 		
 		yield return new WaitForSeconds(tempsAttente);
 		
+		joueurPerdu = false;
 		if(!vision.joueurVisible)
 		{
 			StartIdle();
