@@ -65,6 +65,26 @@ public class MenuJobs : Scene {
 	}
 
 	[Fact]
+	public void Menu_WindowsOpenOverEachOtherAndTheStickStepsOncePerPush () {
+		Menu();
+		Axis("Vertical", 1);
+		Press("Jump");
+		Input.SetAxis("Horizontal", 1);
+		Engine.Run(4);
+		Input.SetAxis("Horizontal", 0);
+		Assert.Equal("01", Lit(levelButtons));
+		Press("Retour");
+		menu.ouvrirFenetre(credits);
+		Engine.Frame();
+		Assert.Equal("100", Lit(menu.boutonsMenu));
+		menu.ouvrirFenetre(credits);
+		Assert.True(credits.activeSelf);
+		menu.ouvrirFenetre(quit);
+		Press("Quitter");
+		Assert.True(Application.hasQuit && !credits.activeSelf);
+	}
+
+	[Fact]
 	public void Menu_RetourClosesAndQuitOnlyFromTheQuitWindow () {
 		Menu();
 		Press("Quitter");
@@ -104,6 +124,11 @@ public class MenuJobs : Scene {
 		Button(pause.RetourMenu).SendMessage("OnClick");
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, Time.timeScale);
+		Application.LoadLevel(2);
+		Press("Pause");
+		Input.SetKey("joystick button 6", true);
+		Engine.Frame();
+		Assert.True(Application.loadedLevel == 0 && Time.timeScale == 1);
 	}
 
 	static GameObject Boxed (Vector3 position, bool trigger = true) {
@@ -169,6 +194,14 @@ public class MenuJobs : Scene {
 		Engine.RunSeconds(1.5f);
 		Assert.Equal("", panel.GetComponent<Tutoriel>().Type);
 		Assert.Equal(Vector3.zero, panel.transform.localPosition);
+		// Opened again while it slides out, it slides back in.
+		panel.GetComponent<Tutoriel>().OuvrirTutoriel("Saut");
+		Engine.RunSeconds(1.5f);
+		panel.SendMessage("FermerTutoriel");
+		Engine.RunSeconds(0.3f);
+		panel.GetComponent<Tutoriel>().OuvrirTutoriel("Ressort");
+		Engine.RunSeconds(1.5f);
+		Assert.Equal(panel.to, panel.transform.localPosition);
 	}
 
 	static MovieTexture Cutscene (float length) {
@@ -299,11 +332,15 @@ public class MenuJobs : Scene {
 		lvl2.enabled = true;
 		Engine.Frame();
 		Assert.Equal("0.5 0 0 0 0 0", Volumes(s));
+		Engine.RunSeconds(50);
 		g.SendMessage("MusiquePlay", "Arbre");
 		Assert.Equal("0 0.5 0.5 0 0 0", Volumes(s));
 		g.SendMessage("MusiquePlay", "Ground");
 		g.SendMessage("MusiquePlay", "Interior");
 		Assert.Equal("0 0 0 0.5 0.5 0.5", Volumes(s));
+		// The layers stay in step: they all end with the first.
+		Engine.RunSeconds(50.1f);
+		Assert.Equal("-1 -1 -1 -1 -1 -1", Volumes(s));
 	}
 
 	static T Sounding<T> () where T : Component {
@@ -336,11 +373,14 @@ public class MenuJobs : Scene {
 		Engine.RunSeconds(1.1f);
 		Assert.Equal("Vol", Heard(zack, "Zack_vol"));
 		Sound_randomizer rocks = Sounding<Sound_randomizer>();
-		rocks.sounds = new[] { Clip("Chute1"), Clip("Chute2") };
+		rocks.sounds = new[] { Clip("Chute1", 5), Clip("Chute2", 5) };
 		rocks.gameObject.AddComponent<sound_lvl1_rocks>();
 		Engine.RunSeconds(2);
 		Assert.True(rocks.audio.isPlaying);
 		Assert.Contains(rocks.audio.clip, rocks.sounds);
+		// A playing sound is not cut by a new pick.
+		AudioClip playing = rocks.audio.clip;
+		for (int i = 0; i < 50; i++) { Engine.Frame(); Assert.Same(playing, rocks.audio.clip); }
 	}
 
 	[Fact]

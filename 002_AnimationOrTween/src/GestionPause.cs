@@ -17,11 +17,10 @@ public class GestionPause : MonoBehaviour {
 			{
 				TogglePause();
 			}
-			// Button 6 leaves to scene 0 without restoring timeScale, while RetourMenu toggles the
-			// pause off first.
+			// Button 6 leaves to scene 0 as RetourMenu does, with the pause toggled off first.
 			if(Input.GetKeyDown("joystick button 6"))
 			{
-				Application.LoadLevel(0);
+				RetourMenu();
 			}
 		}
 		

@@ -16,6 +16,7 @@ public class InterfaceController : MonoBehaviour {
 	bool credits;
 	bool quitter;
 	bool menuPrincipal=true;
+	bool stickTenu;
 	// Use this for initialization
 	void Start () {
 		boutons = boutonsMenu;
@@ -55,6 +56,9 @@ public class InterfaceController : MonoBehaviour {
 			
 			
 		}	
+		// A held stick counts as one push.
+		bool stickPousse = !stickTenu;
+		stickTenu = Input.GetAxisRaw("Vertical") != 0 || Input.GetAxisRaw("Horizontal") != 0;
 		// While credits are open the highlight is re-applied every frame and navigation is
 		// disabled.
 		if(credits)
@@ -67,9 +71,8 @@ public class InterfaceController : MonoBehaviour {
 			if(!menuPrincipal)
 			{
 				
-				// This uses raw axes and runs every frame a stick is held, so the selection moves
-				// one step per frame and wraps at both ends.
-				if(Input.GetAxisRaw("Vertical")>0 || Input.GetAxisRaw("Horizontal") > 0)
+				// The selection moves one step per push of the stick and wraps at both ends.
+				if(stickPousse && (Input.GetAxisRaw("Vertical")>0 || Input.GetAxisRaw("Horizontal") > 0))
 				{
 					indexBouton++;
 					if(indexBouton > boutons.Length-1)
@@ -79,7 +82,7 @@ public class InterfaceController : MonoBehaviour {
 					boutonActif = boutons[indexBouton];
 					activerBouton();
 				}
-				if(Input.GetAxisRaw("Vertical")<0 || Input.GetAxisRaw("Horizontal")<0)
+				if(stickPousse && (Input.GetAxisRaw("Vertical")<0 || Input.GetAxisRaw("Horizontal")<0))
 				{
 					indexBouton--;
 					if(indexBouton < 0)
@@ -148,6 +151,8 @@ public class InterfaceController : MonoBehaviour {
 
 	public void ouvrirFenetre(GameObject prefab)
 	{
+		// The old window is closed first: closing resets menuPrincipal, credits and quitter.
+		fermerFenetre(fenetreActive);
 		if(prefab == fenetreCredit)
 		{		
 			credits = true;
@@ -166,10 +171,7 @@ public class InterfaceController : MonoBehaviour {
 			quitter = false;
 		}
 		menuPrincipal=false;
-		// The new window is activated before the old one is closed; closing resets menuPrincipal,
-		// credits and quitter.
 		prefab.SetActive(true);
-		fermerFenetre(fenetreActive);
 		fenetreActive = prefab; 
 	
 		
@@ -182,6 +184,7 @@ public class InterfaceController : MonoBehaviour {
 			prefab.SetActive(false);
 			fenetreActive = null;
 			boutons = boutonsMenu;
+			indexBouton = 0;
 			boutonActif = boutons[0];
 			activerBouton();	
 			menuPrincipal = true;

@@ -42,25 +42,26 @@ Layer6.volume = 0;
 	
 	public void MusiquePlay(string nomTrigger)
 	{
-		// Trigger names are matched exactly, and any other name changes nothing.
+		// Trigger names are matched exactly, and any other name changes nothing. A layer that
+		// still plays is not restarted, so it stays in step with the others.
 		if (nomTrigger == "Arbre")
 		{
-			Layer2.Play();
-			Layer3.Play();
+			if(!Layer2.isPlaying) Layer2.Play();
+			if(!Layer3.isPlaying) Layer3.Play();
 			Layer2.volume = volumemusic;
 			Layer3.volume = volumemusic;
 			Layer1.volume = 0;
 		}
 		if (nomTrigger == "Ground")
 		{
-			Layer4.Play();
+			if(!Layer4.isPlaying) Layer4.Play();
 			Layer4.volume = volumemusic;
-			Layer5.Play();
+			if(!Layer5.isPlaying) Layer5.Play();
 			Layer5.volume = volumemusic;
 		}
 		if (nomTrigger == "Interior")
 		{
-			Layer6.Play();
+			if(!Layer6.isPlaying) Layer6.Play();
 			Layer2.volume = 0;
 			Layer3.volume = 0;
 			Layer6.volume = volumemusic;

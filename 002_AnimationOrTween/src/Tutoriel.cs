@@ -15,13 +15,14 @@ public class Tutoriel : MonoBehaviour {
         print(pSpriteName);
         Sprite.spriteName = pSpriteName;
         Type = pSpriteName;
-        // Enabling the TweenPosition starts the slide into view; a tween that is already enabled
-        // is left alone.
+        // Enabling the TweenPosition starts the slide into view; Play turns it forward again
+        // after a close played it in reverse.
         if(!gameObject.GetComponent<TweenPosition>().enabled)
         {
             
             gameObject.GetComponent<TweenPosition>().enabled = true;
         }
+        gameObject.GetComponent<TweenPosition>().Play();
     }
 
     public void FermerTutoriel()

@@ -20,8 +20,8 @@ public class sound_lvl1_rocks : MonoBehaviour
   	{
 		    while (true)
 		    {
-		      // While a sound plays this waits one extra frame, then a new pick is played anyway.
-		      if(audio.isPlaying)
+		      // Waits for the playing sound to end before the next pick.
+		      while(audio.isPlaying)
 				{
 				yield return new WaitForEndOfFrame();
 				}
