@@ -218,14 +218,16 @@ public class LevelJobs : Scene {
 		Animation right = Level.Child(Level.Child(p, "D", Vector3.zero), "T", Vector3.zero).AddComponent<Animation>();
 		Animation left = Level.Child(Level.Child(p, "G", Vector3.zero), "T", Vector3.zero).AddComponent<Animation>();
 		Sound(p, "");
-		p.AddComponent<Sound_randomizer>().sounds = new[] { new AudioClip("craque", 0.1f) };
+		p.AddComponent<Sound_randomizer>().sounds = new[] { new AudioClip("craque", 1), new AudioClip("crac", 1) };
 		PlateformeTombante t = p.AddComponent<PlateformeTombante>();
 		t.fTime = t.fSpeed = 2;
 		Engine.RunSeconds(1.5f);
 		Assert.False(left.isPlaying || p.audio.isPlaying);
 		Engine.RunSeconds(0.7f);
 		Assert.True(left.IsPlaying("Fall") && right.IsPlaying("Fall") && left["Fall"].speed == 2 && p.audio.isPlaying);
-		Engine.RunSeconds(0.9f);
+		AudioClip crack = p.audio.clip;
+		for (int i = 0; i < 10; i++) { Engine.Frame(); Assert.Same(crack, p.audio.clip); }
+		Engine.RunSeconds(0.7f);
 		Assert.True(left.IsPlaying("Recover") && right.IsPlaying("Recover"));
 	}
 
@@ -257,6 +259,20 @@ public class LevelJobs : Scene {
 		Assert.True(barrel == null && spawner.transform.childCount == 0);
 		Engine.RunSeconds(0.1f);
 		Assert.Equal(4, spawner.transform.GetChild(0).position.z, 0);
+	}
+
+	[Fact]
+	public void Conveyor_ClawTiltsToNinetyDegreesThenIsReleased () {
+		BarilSpawner s = Go("Convoyeur").AddComponent<BarilSpawner>();
+		s.spawnPos = Go("Depart").transform;
+		s.spawnPos.position = new Vector3(0, 1000, 4);
+		s.Baril = Engine.Prefab("Baril");
+		Level.Child(s.Baril, "Fut", Vector3.zero);
+		Level.Child(s.Baril, "Pince", Vector3.up);
+		Engine.RunSeconds(1.1f);
+		Assert.True(s.bStartRotation);
+		Engine.RunSeconds(10);
+		Assert.False(s.bStartRotation);
 	}
 
 	[Fact]
@@ -337,9 +353,11 @@ public class LevelJobs : Scene {
 		o.personnage = player;
 		o.cameraAnimation = Cinematic();
 		Pompe pump = Anim("Pompe").gameObject.AddComponent<Pompe>();
+		Sound(pump.gameObject, "").gameObject.AddComponent<Sound_randomizer>().sounds = new[] { new AudioClip("a", 2), new AudioClip("b", 2) };
 		o.pompes = new[] { pump.gameObject };
 		ParticleSystem leak = Go("Fuite").AddComponent<ParticleSystem>();
 		leak.gameObject.AddComponent<FuitePulse>();
+		Sound(leak.gameObject, "").gameObject.AddComponent<Sound_randomizer>().sounds = new[] { new AudioClip("a", 2), new AudioClip("b", 2) };
 		o.fuites = new[] { leak };
 		EnemyExitRoom exit = lever.AddComponent<EnemyExitRoom>();
 		exit.areaToGo = exit.areaToGo2 = Go("Sortie", 40).transform;
@@ -367,8 +385,14 @@ public class LevelJobs : Scene {
 		Assert.True(player.GetComponent<PlayerController>().enabled && !ai.enabled);
 		Assert.True(bouncer.GetComponent<Animator>().GetBool("Marche") && guard.GetComponent<Animator>().GetFloat("speed") == 10);
 		Assert.Equal(10, guard.GetComponent<NavMeshAgent>().speed);
-		Engine.RunSeconds(4);
+		AudioClip hiss = leak.audio.clip, beat = pump.audio.clip;
+		for (int i = 0; i < 50; i++) { Engine.Frame(); Assert.True(hiss == leak.audio.clip && beat == pump.audio.clip); }
+		Engine.RunSeconds(3);
 		Assert.False(exit.listeEnemy[0].activeSelf || exit.listeEnemy[1].activeSelf);
+		// A second call switches the leak off, its sound too.
+		leak.SendMessage("startParticle");
+		Engine.RunSeconds(2.1f);
+		Assert.False(leak.enableEmission || leak.audio.isPlaying || leak.audio.volume > 0);
 	}
 
 	[Fact]
@@ -497,6 +521,7 @@ public class LevelJobs : Scene {
 		Assert.True(!an.enabled && d > 0 && d <= 0.5f && e > 0 && e <= 5e-5f);
 		Engine.RunSeconds(10.1f);
 		Assert.True(an.enabled);
+		Assert.True(Vector3.Distance(rock.transform.position, new Vector3(5, 0, 0)) <= 5e-5f);
 	}
 
 	[Fact]

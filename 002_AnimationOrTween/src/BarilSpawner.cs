@@ -49,6 +49,8 @@ public class BarilSpawner : MonoBehaviour {
 	
 	void FixedUpdate () {
 	
+		// The shared claw turns once a step, however many barrels are alive.
+		bool pinceTournee = false;
 		for(int i = 0; i < GoBaril.Length; i++)
 		{
 			if (GoBaril[i] != null)
@@ -83,12 +85,13 @@ public class BarilSpawner : MonoBehaviour {
 					Destroy(GoBaril[i].gameObject);
 					bHaveRigid = false;
 				}
-				if (bStartRotation)
+				if (bStartRotation && !pinceTournee)
 				{
+					pinceTournee = true;
 					myEuler = new Vector3(90, 0, 0);
-					// The claw tilts by 0.2 degrees each step until its angles equal exactly 90,
-					// 0, 0.
-					if (Pince.transform.eulerAngles != myEuler)
+					// The claw tilts by 0.2 degrees each step until it stands within 0.1 degree of 90
+					// on x; summed float steps never give exactly 90, 0, 0.
+					if (Mathf.Abs(Pince.transform.eulerAngles.x - myEuler.x) > 0.1f)
 					{
 						Pince.transform.Translate(transform.up * 5 * Time.deltaTime / 10);
 						Pince.transform.Rotate(new Vector3(0.2f, 0, 0));

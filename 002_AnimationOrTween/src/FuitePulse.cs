@@ -24,12 +24,13 @@ public class FuitePulse : MonoBehaviour {
 		// Each call flips emission, so two calls return it to its previous state.
 		particleSystem.enableEmission = isActive;
 		if(GetComponent<AudioSource>() != null){
-			audio.volume = 1;
+			audio.volume = isActive ? 1 : 0;
 			if(GetComponent<Sound_randomizer>() != null){
 				soundRandomizer = GetComponent<Sound_randomizer>();
-				// The sound loop starts on every call, so repeated calls can run several loops at
-				// once.
-				StartCoroutine("soundLoop");
+				// One sound loop at most, and only while the leak is on.
+				StopCoroutine("soundLoop");
+				if(isActive)
+					StartCoroutine("soundLoop");
 			}
 		}
 
@@ -46,8 +47,8 @@ public class FuitePulse : MonoBehaviour {
 	IEnumerator soundLoop(){
 		while(true){
 			
-			// This waits one frame only, then falls through to play again.
-			if(audio.isPlaying)
+			// Waits for the playing sound to end before the next pick.
+			while(audio.isPlaying)
 				yield return new WaitForEndOfFrame();
 			
 			

@@ -71,7 +71,7 @@ public class PlateformeTombante : MonoBehaviour {
 	IEnumerator soundLoop(){
 		while(true){
 			
-			if(audio.isPlaying)
+			while(audio.isPlaying)
 				yield return new WaitForEndOfFrame();
 			
 			// Plays sounds only while the left trap's current animation is running.

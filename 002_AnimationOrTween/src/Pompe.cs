@@ -35,9 +35,8 @@ public class Pompe : MonoBehaviour
 	IEnumerator soundLoop(){
 		while(true){
 			
-			// Waits one frame at most; the randomizer is then called again whether or not audio is
-			// still playing.
-			if(audio.isPlaying)
+			// Waits for the playing sound to end before the next pick.
+			while(audio.isPlaying)
 				yield return new WaitForEndOfFrame();
 			
 			

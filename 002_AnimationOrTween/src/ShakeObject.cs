@@ -15,7 +15,8 @@ public class ShakeObject : MonoBehaviour {
 
 	void Update () {
 
-		// For a camera, the Animator is turned back on once the intensity reaches zero or below.
+		// For a camera, the Animator is turned back on once the intensity reaches zero or below;
+		// another object stops shaking there.
 		if(isCamera){
 			if (shake_intensity > 0){
 				ShakeIt();
@@ -25,7 +26,7 @@ public class ShakeObject : MonoBehaviour {
 			}
 		}
 		else{
-			if(activeShake){
+			if(activeShake && shake_intensity > 0){
 				ShakeIt();
 			}
 		}
