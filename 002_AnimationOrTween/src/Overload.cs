@@ -21,10 +21,23 @@ public class Overload : MonoBehaviour {
 	//Personnage pour gérer les commande pendant le overload
 	public GameObject personnage;
 
+	bool joueurDansZone;
+
 	void OnTriggerStay(Collider col){
+		if(col.tag == "Player")
+			joueurDansZone = true;
+	}
+
+	void OnTriggerExit(Collider col){
+		if(col.tag == "Player")
+			joueurDansZone = false;
+	}
+
+	// The press is read in Update: a frame without a physics step would miss it in OnTriggerStay.
+	void Update () {
 	
 		//Permet au joueur de trigger des
-		if(col.tag == "Player" && Input.GetButtonDown("Action")) {
+		if(joueurDansZone && Input.GetButtonDown("Action")) {
 			if(!isOverload){
 			//Déclanche les animations et bloque le perso
 			cameraAnimation.enabled = true;

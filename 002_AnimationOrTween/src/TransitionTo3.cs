@@ -10,11 +10,23 @@ public class TransitionTo3 : MonoBehaviour {
 	public GameObject player;
 	
 	bool isActivated;
+	bool joueurDansZone;
 	
 	void OnTriggerStay(Collider col){
+		if(col.tag == "Player")
+			joueurDansZone = true;
+	}
+	
+	void OnTriggerExit(Collider col){
+		if(col.tag == "Player")
+			joueurDansZone = false;
+	}
+	
+	// The press is read in Update: a frame without a physics step would miss it in OnTriggerStay.
+	void Update () {
 		
 		//Permet au joueur de trigger des
-		if(col.tag == "Player" && Input.GetButtonDown("Action") && !isActivated) {
+		if(joueurDansZone && Input.GetButtonDown("Action") && !isActivated) {
 			
 			//Empêche une double activation
 			isActivated = true;

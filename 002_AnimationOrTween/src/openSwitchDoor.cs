@@ -19,6 +19,7 @@ public class openSwitchDoor : MonoBehaviour
 		public bool isTimerOn = true;
 		public bool ExceptionLastDoor;
 		public bool SequenceOuverture;
+		bool joueurDansZone;
 
 	void Start()
 	{
@@ -28,7 +29,20 @@ public class openSwitchDoor : MonoBehaviour
 
 	void OnTriggerStay (Collider col)
 	{
-		if (col.tag == "Player") {
+		if (col.tag == "Player")
+			joueurDansZone = true;
+	}
+
+	void OnTriggerExit (Collider col)
+	{
+		if (col.tag == "Player")
+			joueurDansZone = false;
+	}
+
+	void Update()
+	{
+		// The press is read here: a frame without a physics step would miss it in OnTriggerStay.
+		if (joueurDansZone) {
 			if (Input.GetButtonDown ("Action")) {
 				// ExceptionLastDoor blocks opening from this switch entirely; canReactivate lets a
 				// later press refill the timer.
@@ -48,10 +62,6 @@ public class openSwitchDoor : MonoBehaviour
 				}
 			}
 		}
-	}
-	
-	void Update()
-	{
 		if (isOpen) {
 			if (theDoorSwitch.GetComponent<Animation>().isPlaying) {
 				SequenceOuverture = true;
