@@ -118,9 +118,8 @@ public class AvionScript : MonoBehaviour {
 			// gravity per second.
 			if(timer> 3)
 			{
-				// Once one more step would drop the radius to zero or below, it is reset to 1
-				// instead of going negative.
-				if(radius - speedReduceRadius > 0)
+				// Once one more step would take the radius to 1 or below, it stays at 1.
+				if(radius - speedReduceRadius * Time.deltaTime > 1)
 				{
 					radius -= speedReduceRadius * Time.deltaTime;
 				}

@@ -25,6 +25,10 @@ public class EnemySight : MonoBehaviour {
 		DetectCollision.OnDead+=playerDead;
 	}
 	
+	void OnDestroy () {
+		DetectCollision.OnDead-=playerDead;
+	}
+	
 	void playerDead(){
 		joueurDansZone = false;
 	}

@@ -16,9 +16,12 @@ public class lumierePipes : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// isOpen is read from openSwitchDoor each frame, and the blink loop depends on it.
+		// isOpen is read from openSwitchDoor each frame, and the blink loop depends on it. Once
+		// the door closes again, the closed blink starts again.
+		bool etaitOuvert = isOpen;
 		isOpen = GetComponent<openSwitchDoor>().isOpen;
-		
+		if(etaitOuvert && !isOpen)
+			closeLumiere();
 	}
 	
 	void activeLumiere(){

@@ -38,6 +38,8 @@ public class screenFader : MonoBehaviour {
 		}
 		
 		if(fadeToBlack){
+			// Darkening ends the opening fade, so the two never pull against each other.
+			sceneStarting = false;
 			FadeToBlack();
 			// Loads the next scene when alpha reaches 0.9; nothing loads after the last scene.
 			currentScene = Application.loadedLevel;

@@ -158,11 +158,12 @@ namespace UnityEngine {
 			if (g != null) {
 				foreach (Transform child in g.transform.children.ToArray()) DestroyNow(child.gameObject);
 				g.destroyed = true;
-				foreach (Component c in g.components.ToArray()) { c.destroyed = true; c.Sync(); all.Remove(c); }
+				foreach (Component c in g.components.ToArray()) { if (c.awoken) Call(c, "OnDestroy", null); c.destroyed = true; c.Sync(); all.Remove(c); }
 				g.transform.Reparent(null);
 				objects.Remove(g);
 			} else if (o is Component) {
 				Component c = (Component)o;
+				if (c.awoken) Call(c, "OnDestroy", null);
 				c.destroyed = true;
 				c.Sync();
 				all.Remove(c);
