@@ -97,8 +97,8 @@ public class BallScript : MonoBehaviour {
 		GameObject instancedExplosion = Instantiate(explosion) as GameObject;
 		instancedExplosion.transform.position = transform.position;
 		
-		// Only colliders on layer 9 are hit by the splash.
-		int layerMask = 1 << 9;
+		// Only colliders on the enemy layer are hit by the splash.
+		int layerMask = 1 << (int)GlobalEnum.LayerEnum.Ennemy;
 		
 		// mettre les colliders dans un tableaux
 		Collider[] hitColliders = Physics.OverlapSphere(transform.position, splashRadius, layerMask);

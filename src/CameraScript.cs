@@ -49,7 +49,8 @@ public class CameraScript : MonoBehaviour {
         Screen.showCursor = showCursor;
 		radiantTargetH = player.transform.eulerAngles.y * Mathf.Deg2Rad;
 		
-		// Inverted once, so the wall linecast hits every layer except 9, 10 and 13.
+		// Inverted once, so the wall linecast hits every layer except the enemy, delimitation and
+		// player layers.
 		layerMask = ~layerMask;
 	}
 	
@@ -135,7 +136,7 @@ public class CameraScript : MonoBehaviour {
     public float cameraHitPosBuffer = 0.3f;
     public float cameraRaycastBuffer = 0.3f;
 
-	private int layerMask = (1 << 9) | (1 << 10) | (1 << 13);
+	private int layerMask = (1 << (int)GlobalEnum.LayerEnum.Ennemy) | (1 << (int)GlobalEnum.LayerEnum.Delimitation) | (1 << (int)GlobalEnum.LayerEnum.Player);
  
 
     Vector3 CompensateForWalls(Vector3 fromObject, Vector3 toTarget)

@@ -33,9 +33,9 @@ public class DeltaPlaneController : MonoBehaviour {
 	float currentSpeed;
 
 	/// <summary>
-	/// Inverted in Awake, so the casts hit every layer except layer 10.
+	/// Inverted in Awake, so the casts hit every layer except the delimitation layer.
 	/// </summary>
-	int layerMask = 1 << 10;
+	int layerMask = 1 << (int)GlobalEnum.LayerEnum.Delimitation;
 
 	bool grounded;
 

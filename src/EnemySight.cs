@@ -15,7 +15,7 @@ public class EnemySight : MonoBehaviour {
 	/// <summary>
 	/// Inverted in Start, so the raycast hits every layer except those in this mask.
 	/// </summary>
-	int layerMask = 1536;
+	int layerMask = (1 << (int)GlobalEnum.LayerEnum.Ennemy) | (1 << (int)GlobalEnum.LayerEnum.Delimitation);
 	
 	void Start () {
 		player = GameObject.FindGameObjectWithTag("Player");

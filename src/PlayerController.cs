@@ -24,9 +24,9 @@ public class PlayerController : MonoBehaviour {
 	Animation springAnimation2;
 
 	/// <summary>
-	/// Layer 9 blocks walking in the Linecast below.
+	/// The enemy layer blocks walking in the Linecast below.
 	/// </summary>
-	int layerMask = 1 << 9;
+	int layerMask = 1 << (int)GlobalEnum.LayerEnum.Ennemy;
 
 	private Animator anim;
 	private CharacterController controller;
@@ -206,7 +206,7 @@ public class PlayerController : MonoBehaviour {
 		movementVector = verticalVector + horizontalVector;
 		
 		Debug.DrawLine(transform.position + controller.center, transform.position + controller.center +movementVector*2, Color.red);
-		// Movement is blocked if anything on layer 9 lies within twice the movement vector from
+		// Movement is blocked if anything on the enemy layer lies within twice the movement vector from
 		// the controller centre.
 		canMove = Physics.Linecast (transform.position + controller.center, transform.position + controller.center +movementVector*2, out hit, layerMask) ? false:true;
 		

@@ -9,12 +9,12 @@ public class EnemyJobs : Scene {
 	void Put (float x, float z) { player.transform.position = new Vector3(x, 0, z); }
 	bool Dead () { return player.GetComponent<DetectCollision>().isHeDead(); }
 
-	// An enemy's first child, on layer 9, under a parent with EnemyController: agent, animator, sight in a trigger.
+	// An enemy's first child, on the enemy layer, under a parent with EnemyController: agent, animator, sight in a trigger.
 	static GameObject Body (Vector3 at, float sight = 16) {
 		GameObject parent = Level.Make("Ennemi", at);
 		parent.AddComponent<EnemyController>();
 		GameObject body = Level.Child(parent, "Corps", Vector3.zero);
-		body.layer = 9;
+		body.layer = (int)GlobalEnum.LayerEnum.Ennemy;
 		Level.Box(body, Vector3.one * sight, true);
 		body.AddComponent<NavMeshAgent>();
 		body.AddComponent<Animator>();
@@ -24,7 +24,7 @@ public class EnemyJobs : Scene {
 
 	static ZoneDetection Zone (GameObject body, Vector3 at, float side) {
 		GameObject z = Level.Child(body, "Zone", at);
-		z.layer = 9;
+		z.layer = (int)GlobalEnum.LayerEnum.Ennemy;
 		Level.Box(z, Vector3.one * side, true);
 		return z.AddComponent<ZoneDetection>();
 	}

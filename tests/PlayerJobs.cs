@@ -28,7 +28,7 @@ public class PlayerJobs : RigScene {
 		Assert.Equal(-4f, At.z, 1);
 		Assert.Equal(180f, player.transform.eulerAngles.y, 1);
 		GameObject wall = Level.Make("Mur", new Vector3(0, 1, -5.5f));
-		wall.layer = 9;
+		wall.layer = (int)GlobalEnum.LayerEnum.Ennemy;
 		Level.Box(wall, new Vector3(4, 2, 1));
 		wall.SetActive(true);
 		Engine.RunSeconds(0.5f);

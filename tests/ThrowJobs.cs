@@ -69,7 +69,7 @@ public class ThrowJobs : RigScene {
 		GameObject enemy = Level.Make(type.ToString(), position);
 		enemy.AddComponent<EnemyController>().type = type;
 		GameObject body = Level.Child(enemy, "Corps", Vector3.zero);
-		body.layer = 9;
+		body.layer = (int)GlobalEnum.LayerEnum.Ennemy;
 		Level.Box(body, Vector3.one);
 		body.AddComponent<EnemySight>().ennemyEyesPosition = body.transform;
 		body.AddComponent<Animator>();
