@@ -108,10 +108,10 @@ public class BallScript : MonoBehaviour {
 		{
 			// Each hit collider must have a parent carrying EnemyController, or this lookup
 			// throws.
-			GameObject aRigidBody = co.gameObject.transform.parent.gameObject;
-			Debug.Log(aRigidBody.name);
+			GameObject enemyObject = co.gameObject.transform.parent.gameObject;
+			Debug.Log(enemyObject.name);
 			// on va checker différent type d'enemi ici
-			EnemyController.TypeEnnemi ennemi = aRigidBody.GetComponent<EnemyController>().type;
+			EnemyController.TypeEnnemi ennemi = enemyObject.GetComponent<EnemyController>().type;
 			switch(ennemi)
 			{
 			
@@ -119,11 +119,11 @@ public class BallScript : MonoBehaviour {
 				break;
 				
 			case EnemyController.TypeEnnemi.Patrouilleur:
-				aRigidBody.GetComponent<EnnemiPatrouilleur>().StartCoroutine("StartEngomme");
+				enemyObject.GetComponent<EnnemiPatrouilleur>().StartCoroutine("StartEngomme");
 				break;
 				
 			case EnemyController.TypeEnnemi.Tourelle:
-				aRigidBody.GetComponent<EnnemiTireur>().StartCoroutine("StartEngomme");
+				enemyObject.GetComponent<EnnemiTireur>().StartCoroutine("StartEngomme");
 				break;				
 			}
 			

@@ -135,7 +135,7 @@ public class EnnemiTireur : MonoBehaviour {
 	/// </summary>
 	IEnumerator Idle()
 	{
-		float vitesseDeRotation = 0;
+		float angleParcouru = 0;
 		float direction = 1;
 
 		while(true)
@@ -147,14 +147,14 @@ public class EnnemiTireur : MonoBehaviour {
 				yield break;
 			}
 			
-			while(vitesseDeRotation < angleRotation)
+			while(angleParcouru < angleRotation)
 			{
 				float step = 1;
 				tourelle.transform.Rotate(new Vector3(0, Mathf.Floor(1 * step * direction), 0));
-				vitesseDeRotation++;
+				angleParcouru++;
 				yield return null;
 	    	}
-			vitesseDeRotation = 0;
+			angleParcouru = 0;
 			direction = -direction;
 		}
 	}

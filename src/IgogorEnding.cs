@@ -63,13 +63,13 @@ public class IgogorEnding : MonoBehaviour {
 		}
 	}
 
-	void StopPlayPS(bool isEmmiting, bool fall)
+	void StopPlayPS(bool isEmitting, bool fall)
 	{
-		ParticleSystem[] Particules = this.GetComponentsInChildren<ParticleSystem>();
+		ParticleSystem[] particules = this.GetComponentsInChildren<ParticleSystem>();
 		
-		foreach(ParticleSystem PartluleStop in Particules)
+		foreach(ParticleSystem particule in particules)
 		{
-			PartluleStop.enableEmission = isEmmiting;
+			particule.enableEmission = isEmitting;
 		}
 		if (fall)
 		{

@@ -46,7 +46,7 @@ public class PlayerController : MonoBehaviour {
 	private Vector3 movementVector;
 
 	private Transform cameraTransform;
-	private CameraScript camerScript;
+	private CameraScript cameraScript;
 
 	private PlaneProperty planeProperty;
 	
@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour {
         motor = GetComponent<CharacterMotor>();
 
 		cameraTransform = Camera.main.transform;
-		camerScript = cameraTransform.GetComponent<CameraScript>();
+		cameraScript = cameraTransform.GetComponent<CameraScript>();
 		// Default jump height kept so a normal jump can restore it after a spring jump raised it
 		// to SuperJump.
 		startJumpHeight = motor.jumping.baseHeight;
@@ -193,7 +193,7 @@ public class PlayerController : MonoBehaviour {
 		/****************************************************/
 		//		Code permettant de gerer le deplacement du personnage par rapport a la direction de la cammera
 		/****************************************************/
-		Vector3 normVector = camerScript.ForwardPlayer;
+		Vector3 normVector = cameraScript.ForwardPlayer;
 		normVector.y = 0;
 		// Perpendicular on the ground plane, right of the camera forward: forward (0,0,1) gives
 		// (1,0,0).

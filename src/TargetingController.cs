@@ -30,7 +30,7 @@ public class TargetingController : MonoBehaviour {
 	bool isThrowing;
 	bool isDrafting;
 	
-	AnimatorStateInfo uperbodyCurrentState;
+	AnimatorStateInfo upperBodyCurrentState;
 	
 	int throwState = Animator.StringToHash("upperBody.throw");
 	
@@ -134,11 +134,11 @@ public class TargetingController : MonoBehaviour {
 		}
 		
 		
-		uperbodyCurrentState = anim.GetCurrentAnimatorStateInfo(1);
+		upperBodyCurrentState = anim.GetCurrentAnimatorStateInfo(1);
 		
 		// Once the upper-body layer is in the throw state the flag is cleared so the animation is
 		// not retriggered.
-		if(uperbodyCurrentState.nameHash == throwState ){	isThrowing = false;}
+		if(upperBodyCurrentState.nameHash == throwState ){	isThrowing = false;}
 		
 		verticalVector= transform.forward * Input.GetAxis("Vertical");
 		horizontalVector = transform.right * Input.GetAxis("Horizontal");
