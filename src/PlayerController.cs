@@ -109,9 +109,6 @@ public class PlayerController : MonoBehaviour {
 			if(floatTimer > floatTimerLimit){
 				detectCollision.PersonnageMeurt();
 			}
-			if(floatTimer > floatTimerLimit){
-				detectCollision.PersonnageMeurt();
-			}
 			
 			floatTimer = 0;
 			fallingTimer = 0;
@@ -131,7 +128,7 @@ public class PlayerController : MonoBehaviour {
 				
 		}
 		//gestion du saut
-		if((Input.GetButton("Jump"))){
+		if(Input.GetButton("Jump")){
 			// Jump fires once per press; holding the button does not rejump until released.
 			if(haveReleaseJump){
 				isJumping = true;
@@ -143,10 +140,10 @@ public class PlayerController : MonoBehaviour {
 			haveReleaseJump = true;
 		}
 		//gestion du ressort
-		if ((Input.GetButton("Ressort")) && abilityLocker.spring){
+		if (Input.GetButton("Ressort") && abilityLocker.spring){
 		    // The resource is spent only when not already jumping and after a release, so holding
 		    // the button costs at most one resource.
-		    if ((!isJumping) && (haveReleaseRessort) && (GestionRessources.UtiliserRessource()))
+		    if (!isJumping && haveReleaseRessort && GestionRessources.UtiliserRessource())
 		    {
 		        isJumping = true;
 		        motor.jumping.baseHeight = SuperJump;
@@ -208,7 +205,7 @@ public class PlayerController : MonoBehaviour {
 		Debug.DrawLine(transform.position + controller.center, transform.position + controller.center +movementVector*2, Color.red);
 		// Movement is blocked if anything on the enemy layer lies within twice the movement vector from
 		// the controller centre.
-		canMove = Physics.Linecast (transform.position + controller.center, transform.position + controller.center +movementVector*2, out hit, layerMask) ? false:true;
+		canMove = !Physics.Linecast (transform.position + controller.center, transform.position + controller.center +movementVector*2, out hit, layerMask);
 		
 		if(canMove){
 			controller.Move(movementVector*runSpeed*Time.deltaTime);

@@ -89,7 +89,7 @@ public class TargetingController : MonoBehaviour {
 	void FixedUpdate (){
 		Vector3 normVector = cameraTransform.forward;
 		normVector.y = 0;
-		Vector3 perpenVector = new Vector3 (normVector.z, 0, -(normVector.x));
+		Vector3 perpenVector = new Vector3 (normVector.z, 0, -normVector.x);
 		
 		addMousePosition = normVector * Input.GetAxis("Camera Y") * sensitivityTargetV * Time.deltaTime +
 			perpenVector * Input.GetAxis("Camera X") * sensitivityTargetH * Time.deltaTime;
@@ -149,9 +149,9 @@ public class TargetingController : MonoBehaviour {
 		// The satellite moves with the player so the aim point keeps its offset while walking.
 		satellite.transform.Translate(movementVector*runSpeed*Time.deltaTime);
 
-		isForward = Input.GetAxis("Vertical")>0? true:false;
-		isBackward = Input.GetAxis("Vertical")<0? true:false;
-		isDrafting = Input.GetAxis("Horizontal")!=0? true:false;
+		isForward = Input.GetAxis("Vertical")>0;
+		isBackward = Input.GetAxis("Vertical")<0;
+		isDrafting = Input.GetAxis("Horizontal")!=0;
 		
 		
 		

@@ -52,13 +52,13 @@ public AudioClip[] utiliser_papier;
 	public void Zack_ramassage_papier()
 	{
 		audio.loop = false;
-		audio.clip = audio.clip =ramassage_papier[Random.Range(0,ramassage_papier.Length)];;
+		audio.clip = ramassage_papier[Random.Range(0,ramassage_papier.Length)];
 		audio.Play();
 	}
 	public void Zack_utiliser_papier()
 	{
 		audio.loop = false;
-		audio.clip = audio.clip =utiliser_papier[Random.Range(0,utiliser_papier.Length)];;
+		audio.clip = utiliser_papier[Random.Range(0,utiliser_papier.Length)];
 		audio.Play();
 	}
 	public void Zack_death()
