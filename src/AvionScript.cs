@@ -104,7 +104,7 @@ public class AvionScript : MonoBehaviour {
 		float timer = 0;
 		// Adding PI to the yaw in radians puts the start angle on the side of the centre where the
 		// plane already is.
-		float radiant = Mathf.PI + transform.eulerAngles.y * Mathf.PI/180 ; // Debute ou on doit tourner
+		float radiant = Mathf.PI + transform.eulerAngles.y * Mathf.Deg2Rad; // Debute ou on doit tourner
 		while(haveCollided == false)
 		{
 			radiant += speedRotation * Time.deltaTime;
@@ -162,7 +162,7 @@ public class AvionScript : MonoBehaviour {
 		}
 		// The Rigidbody is added only after a hit; its upward force is applied once whatever the
 		// hit direction was.
-		Rigidbody r = (transform.gameObject).AddComponent<Rigidbody>();
+		Rigidbody r = gameObject.AddComponent<Rigidbody>();
 		r.AddForce(Vector3.up * collisionForce);
 	}
 }

@@ -71,7 +71,7 @@ public class BallScript : MonoBehaviour {
 		vz = (targetPosition.z - startPosition.z)/timeMovement;
 		// Solves y1 = y0 + v0y*t + 0.5*curve*t*t for v0y so the arc lands on the target height at
 		// t = timeMovement.
-		v0y = ((targetPosition.y)-(startPosition.y)-((0.5F)*(curve))*(timeMovement*timeMovement))/timeMovement;
+		v0y = (targetPosition.y - startPosition.y - 0.5F * curve * (timeMovement * timeMovement)) / timeMovement;
 		
 	}
 	void FixedUpdate(){

@@ -80,9 +80,9 @@ public class BarilSpawner : MonoBehaviour {
 				}
 				// A barrel whose first child falls to y -7 or lower is destroyed and the next can
 				// drop.
-				if (GoBaril[i].transform.GetChild(0).transform.position.y <= -7)
+				if (GoBaril[i].transform.GetChild(0).position.y <= -7)
 				{
-					Destroy(GoBaril[i].gameObject);
+					Destroy(GoBaril[i]);
 					bHaveRigid = false;
 				}
 				if (bStartRotation && !pinceTournee)

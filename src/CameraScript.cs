@@ -158,7 +158,7 @@ public class CameraScript : MonoBehaviour {
             replace2 *= cameraHitPosBuffer;
 
             Vector3 backUp2 = wallHit.point - replace2;
-            return new Vector3(backUp2.x, backUp2.y, backUp2.z);
+            return backUp2;
 
 
         }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using System.Collections							;
+using System.Collections;
 
 public class EnnemiPatrouilleur2 : MonoBehaviour
 {

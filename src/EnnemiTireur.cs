@@ -118,7 +118,7 @@ public class EnnemiTireur : MonoBehaviour {
 		currentState = State.Idle;
 		// Snaps the turret back to zero rotation before the sweep starts, so each sweep starts
 		// from the same heading.
-		tourelle.transform.rotation = Quaternion.Euler (new Vector3(0,0,0));
+		tourelle.transform.rotation = Quaternion.identity;
 		StartCoroutine("Idle");
 		anim.SetBool("Idle", true);
 	}
@@ -149,8 +149,7 @@ public class EnnemiTireur : MonoBehaviour {
 			
 			while(angleParcouru < angleRotation)
 			{
-				float step = 1;
-				tourelle.transform.Rotate(new Vector3(0, Mathf.Floor(1 * step * direction), 0));
+				tourelle.transform.Rotate(new Vector3(0, direction, 0));
 				angleParcouru++;
 				yield return null;
 	    	}
@@ -161,8 +160,7 @@ public class EnnemiTireur : MonoBehaviour {
 	
 	void Pivoter()
 	{
-		Vector3 joueur = new Vector3(player.transform.position.x, player.transform.position.y, player.transform.position.z);
-		tourelle.transform.LookAt(joueur, Vector3.up);
+		tourelle.transform.LookAt(player.transform.position, Vector3.up);
 	}
 	
 	

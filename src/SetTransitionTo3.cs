@@ -67,7 +67,7 @@ public class SetTransitionTo3 : MonoBehaviour {
 
 					if(NewIgogor != null){
 						// Removes the previous follower so that only one follower exists.
-						Destroy(NewIgogor.gameObject);
+						Destroy(NewIgogor);
 					}
 
 					// IgogorEnding is used both as a scene object and as the template for this

@@ -22,7 +22,7 @@ public class TimerText : MonoBehaviour {
 				if(iTimer != 0){
 					
 					if(triggerTransition.GetComponent<openSwitchDoor>().isTimerOn){
-						GetComponent<TextMesh>().text = (sTimer);
+						GetComponent<TextMesh>().text = sTimer;
 					}
 					else{
 						GetComponent<TextMesh>().text = string.Empty;
