@@ -142,7 +142,6 @@ namespace UnityEngine {
 		public const float Infinity = float.PositiveInfinity;
 		public static float Sin (float f) { return (float)Math.Sin(f); }
 		public static float Cos (float f) { return (float)Math.Cos(f); }
-		public static float Floor (float f) { return (float)Math.Floor(f); }
 		public static float Abs (float f) { return Math.Abs(f); }
 		internal static float Sqrt (float f) { return (float)Math.Sqrt(f); }
 		internal static float Clamp01 (float f) { return Math.Clamp(f, 0f, 1f); }
