@@ -203,8 +203,8 @@ public class PlayerController : MonoBehaviour {
 		movementVector = verticalVector + horizontalVector;
 		
 		Debug.DrawLine(transform.position + controller.center, transform.position + controller.center +movementVector*2, Color.red);
-		// Movement is blocked if anything on the enemy layer lies within twice the movement vector from
-		// the controller centre.
+		// Movement is blocked if anything on the enemy layer lies within twice the movement vector
+		// from the controller centre.
 		canMove = !Physics.Linecast (transform.position + controller.center, transform.position + controller.center +movementVector*2, out hit, layerMask);
 		
 		if(canMove){

@@ -99,9 +99,9 @@ public class TargetingController : MonoBehaviour {
 		
 		foundGround = false;
 		stepTaken = 0.0f;
-		// Steps the satellite along the aim direction until a ray hits the ground layer; stepTaken caps the
-		// loop at maxStepSeekTarget / stepSeekTarget iterations (1000 by default) so a miss cannot
-		// hang the frame.
+		// Steps the satellite along the aim direction until a ray hits the ground layer; stepTaken
+		// caps the loop at maxStepSeekTarget / stepSeekTarget iterations (1000 by default) so a
+		// miss cannot hang the frame.
 		while (!foundGround)
 		{
 			if (Physics.Raycast(satellite.transform.position,satellite.transform.up*-1,out hit,Mathf.Infinity,1 << (int)GlobalEnum.LayerEnum.Ground))
